@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DisabledOnStart : MonoBehaviour
+{
+    void Start()
+    {
+        gameObject.SetActive(false);
+    }
+}
