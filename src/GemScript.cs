@@ -95,6 +95,11 @@ public class GemScript : MonoBehaviour
         stoneBrokeUI.enableMe(stoneSettings.returnBestStoneTime(), stoneBestTime, stoneNormTime, stoneBadTime, true);
     }
 
+    void OnMouseDown()
+    {
+        strike();
+    }
+
     //При щелчке по камню
     public void strike(bool autoStrike = false)
     {

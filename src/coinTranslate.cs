@@ -106,7 +106,7 @@ public class coinTranslate : MonoBehaviour {
 		else if (gemsCount < 100)
 						toBoostValue = 1.1f;
 		else if (gemsCount < 220)
-						toBoostValue = 1.1f;
+						toBoostValue = 1.2f;
 		else if (gemsCount < 740)
 						toBoostValue = 1.2f;
 		else if (gemsCount < 2990)

@@ -14,15 +14,14 @@ public class stoneBreakUI : MonoBehaviour
         }
         else
         {
-            // Times exactly equal to a threshold fall through to 0 stars, unlike GemScript, which
-            // uses <.
-            if(strikeTime > bestRecordTime && strikeTime < normRecordTime)
+            // A time equal to a threshold goes to the next band down, as GemScript grades it.
+            if(strikeTime >= bestRecordTime && strikeTime < normRecordTime)
             {
                 enableStar = 2;
             }
             else
             {
-                if(strikeTime > normRecordTime && strikeTime < badTRecordTime)
+                if(strikeTime >= normRecordTime && strikeTime < badTRecordTime)
                 {
                     enableStar = 1;
                 }
