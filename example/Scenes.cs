@@ -1,6 +1,7 @@
 // The host's part: the game's four scenes, built as the engine's scene files would hold them
 // (objects, components and every inspector field the scripts read). See shared/SCENES.md.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public static class Scenes
@@ -11,10 +12,10 @@ public static class Scenes
     public static void Register()
     {
         Engine.levels.Clear();
-        Engine.levels.Add(new System.Collections.Generic.KeyValuePair<string, Action>("menu", Menu));
-        Engine.levels.Add(new System.Collections.Generic.KeyValuePair<string, Action>("gameplay", () => Gameplay(false)));
-        Engine.levels.Add(new System.Collections.Generic.KeyValuePair<string, Action>("camp", Camp));
-        Engine.levels.Add(new System.Collections.Generic.KeyValuePair<string, Action>("LessonGamePlay", () => Gameplay(true)));
+        Engine.levels.Add(new KeyValuePair<string, Action>("menu", Menu));
+        Engine.levels.Add(new KeyValuePair<string, Action>("gameplay", () => Gameplay(false)));
+        Engine.levels.Add(new KeyValuePair<string, Action>("camp", Camp));
+        Engine.levels.Add(new KeyValuePair<string, Action>("LessonGamePlay", () => Gameplay(true)));
     }
 
     static Sprite Art(string name) { return new Sprite(name); }

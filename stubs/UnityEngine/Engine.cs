@@ -252,7 +252,6 @@ namespace UnityEngine
     {
         public static float deltaTime = 0.02f;
         public static float fixedDeltaTime = 0.02f;
-        public static float time { get { return (float)Engine.now; } }
     }
 
     public static class Physics
