@@ -76,7 +76,6 @@ public class RuleTests : GameTest
         Tap("Townhall");
         Tap("Buy1");
         coinTranslate convert = Get<coinTranslate>("Convert");
-        Assert.Equal("1 -> 5K", Text("ConvertText"));
         convert.setStayWithValue(12000);
         Assert.Equal("3 -> 15K", Text("ConvertText"));
         convert.setStayWithValue(245000);

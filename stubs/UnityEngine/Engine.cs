@@ -51,10 +51,10 @@ namespace UnityEngine
         public static void End(bool quit = true)
         {
             playing = false;
-            foreach (GameObject g in objects.ToArray())
+            List<GameObject> ending = objects.FindAll(g => quit || !g.keep);
+            foreach (GameObject g in ending) if (g.activeInHierarchy) Disable(g);
+            foreach (GameObject g in ending)
             {
-                if (g.keep && !quit) continue;
-                if (g.activeInHierarchy) foreach (MonoBehaviour b in g.GetComponents<MonoBehaviour>()) TurnOff(b);
                 g.destroyed = true;
                 objects.Remove(g);
             }
@@ -110,9 +110,10 @@ namespace UnityEngine
 
         internal static void Destroy(GameObject g)
         {
-            foreach (GameObject d in g.Subtree(true))
+            List<GameObject> gone = g.Subtree(true);
+            foreach (GameObject d in gone) if (d.activeInHierarchy) Disable(d);
+            foreach (GameObject d in gone)
             {
-                if (d.activeInHierarchy) Disable(d);
                 d.destroyed = true;
                 objects.Remove(d);
             }
