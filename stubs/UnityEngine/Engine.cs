@@ -51,9 +51,14 @@ namespace UnityEngine
         public static void End(bool quit = true)
         {
             playing = false;
-            List<GameObject> ending = objects.FindAll(g => quit || !g.keep);
-            foreach (GameObject g in ending) if (g.activeInHierarchy) Disable(g);
-            foreach (GameObject g in ending)
+            Remove(objects.FindAll(g => quit || !g.keep));
+        }
+
+        // OnDisable for all of them first, children too, then they are gone with their timers.
+        static void Remove(List<GameObject> gone)
+        {
+            foreach (GameObject g in gone) if (g.activeInHierarchy) Disable(g);
+            foreach (GameObject g in gone)
             {
                 g.destroyed = true;
                 objects.Remove(g);
@@ -110,14 +115,7 @@ namespace UnityEngine
 
         internal static void Destroy(GameObject g)
         {
-            List<GameObject> gone = g.Subtree(true);
-            foreach (GameObject d in gone) if (d.activeInHierarchy) Disable(d);
-            foreach (GameObject d in gone)
-            {
-                d.destroyed = true;
-                objects.Remove(d);
-            }
-            routines.RemoveAll(r => r.owner.gameObject.destroyed);
+            Remove(g.Subtree(true));
         }
 
         static MethodInfo Find(Type type, string method, int args)
