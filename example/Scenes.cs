@@ -1,5 +1,5 @@
 // The host's part: the game's four scenes, built as the engine's scene files would hold them
-// (objects, components and every inspector field the scripts read). See shared/SCENES.md.
+// (objects, components and every inspector field the scripts read).
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -105,16 +105,25 @@ public class MineTests : GameTest
         Assert.Equal(("1000", 1), (Text("coins"), PlayerPrefs.GetInt("brStones")));
     }
 
+    static string Hints()
+    {
+        return string.Join(",", Enumerable.Range(0, 8).Where(i => Find("Hint" + i) != null));
+    }
+
     [Fact]
-    public void J21_TrainingHintsFollowTheBreaksAndTheLastEndsTheTraining()
+    public void J21_TrainingShowsOneHintAtATimeStepsOnAndFollowsTheBreaks()
     {
         Load("LessonGamePlay");
-        Assert.NotNull(Find("Hint0"));
+        Assert.Equal("0", Hints());
+        Engine.Wait(30);
+        Assert.Equal("1", Hints());
         Tap("Stone", 10);
-        Assert.NotNull(Find("Hint2"));
+        Assert.Equal("2", Hints());
         Assert.Equal(0, PlayerPrefs.GetInt("wastraining"));
+        Engine.Wait(60);
+        Assert.Equal("6", Hints());
         Tap("Stone", 10);
-        Assert.NotNull(Find("Hint7"));
+        Assert.Equal("7", Hints());
         Assert.Equal(1, PlayerPrefs.GetInt("wastraining"));
     }
 }
