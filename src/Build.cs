@@ -147,18 +147,23 @@ public class Build : MonoBehaviour
         timerMesh.gameObject.SetActive(false);
         canClickMe = true;
 
-        // Clears the saved start so OnEnable will not resume a finished upgrade.
+        // Clears the saved start and timer so OnEnable will not resume a finished upgrade, nor add
+        // its time to the next one.
         PlayerPrefs.DeleteKey("lastYear_" + buildName);
         PlayerPrefs.DeleteKey("latMonth_" + buildName);
         PlayerPrefs.DeleteKey("lastDay_" + buildName);
         PlayerPrefs.DeleteKey("lastHour_" + buildName);
         PlayerPrefs.DeleteKey("lastMinute_" + buildName);
         PlayerPrefs.DeleteKey("lastSecond_" + buildName);
+        PlayerPrefs.DeleteKey("lastUpTimer_" + buildName);
 
         upgradingNow = false; upgradeTimer = 0;
 
         //ACHIVES
-        global_CORE.setNewGemsValue(gemsWithAchive[level - 1], true);
+        if (achiveBuild)
+        {
+            global_CORE.setNewGemsValue(gemsWithAchive[level - 1], true);
+        }
         //ACHIVES END
     }
 

@@ -30,11 +30,11 @@ public class SkillElement : MonoBehaviour {
 		visualUpgrade();
 	}
 	public string parseString(string s, int parseValue){
-		// Breaks the text every parseValue characters. Each insert is placed (i+1)*parseValue from
-		// the start of the already grown string.
+		// Breaks the text every parseValue characters. Each insert is placed (i+1)*parseValue
+		// characters in, past the i line breaks already inserted.
 		int stringCount=s.Length/parseValue;
 		for(int i=0; i < stringCount; i++){
-				s = s.Insert((i+1) * parseValue, "\n");
+				s = s.Insert((i+1) * parseValue + i, "\n");
 				}
 		return s;
 	}

@@ -56,9 +56,8 @@ public class TagDefineAtlas : TagBase
             uint lId = _GAFFileReader.ReadUInt32();
             uint lAtlasId = _GAFFileReader.ReadUInt32();
 
-            // The int casts truncate position, pivot and scales toward zero, e.g. 1.9 becomes 1.
-            // Rotation stays a float.
-            lAtlasElements.Add( new GAFAtlasElementData( lAtlasId.ToString(), (int)lPosition.x, (int)lPosition.y, (int)lPivot.x, (int)lPivot.y, (int)lScaleX, (int)lScaleY, (int)lId, lRotation) );
+            // Position, pivot, scales and rotation keep their fractions; only the id is cast to int.
+            lAtlasElements.Add( new GAFAtlasElementData( lAtlasId.ToString(), lPosition.x, lPosition.y, lPivot.x, lPivot.y, lScaleX, lScaleY, (int)lId, lRotation) );
         }
 
         _Data.TextureAtlases.Add( new GAFAtlasData(lScale, lAtlasElements.ToArray(), lTexturesCollection.ToArray()) );

@@ -156,6 +156,7 @@ public class coinTranslate : MonoBehaviour {
 								if (skillObj != null) {
 										skillObj.GetComponent<skillBuyButton> ().forciblyUp ();
 									skillObj.GetComponent<skillBuyButton> ().myScrollElement.parentBuild.activeOut();
+									needSendMessage = false;
 									}
 								if (buildObj != null) {
 										buildObj.GetComponent<Build> ().upMyLevel (false);

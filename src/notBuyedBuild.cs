@@ -35,9 +35,9 @@ public class notBuyedBuild : MonoBehaviour {
 			myBuild.enabled = false;
 			BuildObject.GetComponent<SpriteRenderer>().sprite = notBuySprite;
 				for(int i=0; i < descr.Length; i++){
-					// Adds a line break every FontWidthSize characters. Each insert makes the
-					// string longer and shifts the following indices.
-					if(i%FontWidthSize == 0){
+					// Adds a line break after every FontWidthSize characters. Each insert makes
+					// the string one longer, so a line with its break is FontWidthSize+1 long.
+					if(i%(FontWidthSize+1) == FontWidthSize){
 						descr = descr.Insert(i, "\n");
 						}
 					}

@@ -24,6 +24,7 @@ public class sceneCORE : MonoBehaviour {
     float coinPerSecond;
     float coinPerSecondLevel;
     float secTimer;
+    float coinFraction;
 
     public bool clearSaves;
 
@@ -118,10 +119,9 @@ public class sceneCORE : MonoBehaviour {
             DateTime currentDate = System.DateTime.Now;
             DateTime oldDate = new DateTime(lastYear, latMonth, lastDay, lastHour, lastMinute, lastSecond);
             TimeSpan sp = currentDate - oldDate;
-            // Both factors are truncated to int before multiplying. Example: 3600.9 s away at 2.7
-            // coins/s gives 3600*2 = 7200 coins. Moving the clock back gives a negative span and
-            // takes coins away.
-            setNewCoinValue((int)sp.TotalSeconds * (int)coinPerSecond, true);
+            // Whole seconds away times the rate, truncated to whole coins. Example: 3600.9 s away at
+            // 2.7 coins/s gives 3600*2.7 = 9720 coins. A clock moved back earns nothing.
+            setNewCoinValue((int)(Math.Max(0, (int)sp.TotalSeconds) * coinPerSecond), true);
         }     
     }
 
@@ -168,19 +168,18 @@ public class sceneCORE : MonoBehaviour {
 			coinValue += newCoin;
             ui_CORE.setNewCoinValue(coinValue);
 		}
-		saveChanges();
-        // allCoin changes after saveChanges, so the latest addition is stored on the next save.
         if (newCoin > 0 && plus)
         {
             allCoin += newCoin;
         }
-  
+		saveChanges();
     }
 
 
 	/// <summary>
 	/// Pays once the timer passes 1 s, then resets it to 0 and drops the leftover, so each payout
-	/// comes slightly more than a second apart.
+	/// comes slightly more than a second apart. Whole coins are paid; a fraction of a coin waits for
+	/// the next payout.
 	/// </summary>
 	void FixedUpdate()
 	{
@@ -188,7 +187,9 @@ public class sceneCORE : MonoBehaviour {
         if (secTimer > 1)
         {
             secTimer = 0;
-            setNewCoinValue((int)coinPerSecond, true);
+            coinFraction += coinPerSecond;
+            setNewCoinValue((int)coinFraction, true);
+            coinFraction -= (int)coinFraction;
         }
         gameTime += Time.fixedDeltaTime;
 	}

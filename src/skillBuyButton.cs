@@ -46,7 +46,7 @@ public class skillBuyButton : MonoBehaviour {
 						// If gems converted at coinPerGems plus current coins would cover the
 						// cost, the conversion board opens. Otherwise the gem shop opens after a
 						// short delay.
-						if ((coinPerGems * global_CORE.getGems ()+global_CORE.getCoin())>(myParentElement.cost) && toShop) {
+						if ((coinPerGems * global_CORE.getGems ()+global_CORE.getCoin())>=(myParentElement.cost) && toShop) {
 								UI_CORE.setScrollActive (null, false, false, true, true);
 								UI_CORE.activeEndependenceElement (donateBoard, myParentElement.cost, this.gameObject,(AnimationClip)null);
 						} else if(toShop){
@@ -70,7 +70,7 @@ public class skillBuyButton : MonoBehaviour {
 						myScrollElement.levelUpBuild ();
 						EffectAudioSource.PlayOneShot (buyClip);
 				} else {
-						if ((coinPerGems * global_CORE.getGems ()+global_CORE.getCoin())>(int.Parse (myScrollElement.BuilUpgradeCostLabel.text))&& toShop) {
+						if ((coinPerGems * global_CORE.getGems ()+global_CORE.getCoin())>=(int.Parse (myScrollElement.BuilUpgradeCostLabel.text))&& toShop) {
 								UI_CORE.activeEndependenceElement (donateBoard, int.Parse(myScrollElement.BuilUpgradeCostLabel.text), myScrollElement.parentBuild);
 								EffectAudioSource.PlayOneShot (notBuyClip);
 						} else if(toShop) {

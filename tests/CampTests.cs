@@ -106,6 +106,11 @@ public class CampTests : GameTest
         Assert.Equal(("14960", "2"), (Text("coins"), Text("gems")));
         Assert.Equal(2, PlayerPrefs.GetInt("profitPrecentLevel"));
         Assert.NotNull(Find("Scroll"));
+
+        // Opened later with no purchase pending, an exchange buys no skill.
+        Get<sceneUiCORE>("CORES").activeEndependenceElement(Get<skillBuyButton>("Buy1").donateBoard, -1, (Build)null);
+        Tap("ConvertBuy");
+        Assert.Equal(2, PlayerPrefs.GetInt("profitPrecentLevel"));
     }
 
     [Fact]

@@ -43,8 +43,8 @@ public class GafTagTests
         Assert.Equal(new[] { "atlas.png" }, atlas.Textures[0].Files);
         Assert.Equal(2, atlas.Textures[0].CsfScale);
         GAFAtlasElementData element = Assert.Single(atlas.Elements);
-        Assert.Equal(new[] { 10, 20, 1, 2, 3, 1, 7 }, new[] { element.X, element.Y, element.PivotX, element.PivotY, element.ScaleX, element.ScaleY, element.Id });
-        Assert.Equal(45f, element.Rotation);
+        Assert.Equal(new[] { 10.9f, 20f, 1f, 2f, 3.7f, 1f, 45f }, new[] { element.X, element.Y, element.PivotX, element.PivotY, element.ScaleX, element.ScaleY, element.Rotation });
+        Assert.Equal(7, element.Id);
         Assert.Equal("3", element.AtlasId);
         Assert.Equal("5", Assert.Single(data.AnimationMasks).TimelineId);
         Assert.Equal(new[] { "6", "8" }, data.AnimationObjects.ConvertAll(o => o.AtlasElementId));

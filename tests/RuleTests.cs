@@ -141,12 +141,29 @@ public class RuleTests : GameTest
         Engine.Wait(8);
         Assert.Equal(2, townhall.level);
 
+        // The next upgrade, cut off with no OnDisable, resumes from its own start only.
+        Tap("Townhall");
+        Tap("BuildUp");
+        Assert.Empty(Engine.errors);
+        Engine.Reset();
+        Load("camp");
+        Assert.InRange(Get<Build>("Townhall").upgradeTimer, 0, 1.5f);
+
         Engine.End();
         for (int i = 0; i < 6; i++) PlayerPrefs.SetInt(keys[i] + "_Townhall", parts[i]);
         PlayerPrefs.SetFloat("lastUpTimer_Townhall", 0);
         Load("camp");
         Engine.Frame();
         Assert.Equal(3, Get<Build>("Townhall").level);
+
+        // A clock set back while away takes no coins.
+        Engine.End();
+        string coins = PlayerPrefs.GetInt("coin").ToString();
+        DateTime hourAhead = DateTime.Now.AddHours(1);
+        int[] ahead = { hourAhead.Year, hourAhead.Month, hourAhead.Day, hourAhead.Hour, hourAhead.Minute, hourAhead.Second };
+        for (int i = 0; i < 6; i++) PlayerPrefs.SetInt(keys[i], ahead[i]);
+        Load("camp");
+        Assert.Equal(coins, Text("coins"));
     }
 
     [Fact]

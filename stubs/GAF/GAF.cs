@@ -60,10 +60,10 @@ public class GAFTexturesData
 public class GAFAtlasElementData
 {
     public readonly string AtlasId;
-    public readonly int X, Y, PivotX, PivotY, ScaleX, ScaleY, Id;
-    public readonly float Rotation;
+    public readonly float X, Y, PivotX, PivotY, ScaleX, ScaleY, Rotation;
+    public readonly int Id;
 
-    public GAFAtlasElementData(string atlasId, int x, int y, int pivotX, int pivotY, int scaleX, int scaleY, int id, float rotation)
+    public GAFAtlasElementData(string atlasId, float x, float y, float pivotX, float pivotY, float scaleX, float scaleY, int id, float rotation)
     {
         AtlasId = atlasId; X = x; Y = y; PivotX = pivotX; PivotY = pivotY; ScaleX = scaleX; ScaleY = scaleY; Id = id; Rotation = rotation;
     }
